@@ -82,16 +82,16 @@ public class MusicPlayer : MonoBehaviour {
 	
 	//play tracks in normal order
 	void NormalPlay () {
-		//increment last track at 1
-		lastTrackID ++;
-		
-		//if last track == array length - 1 than replay first track
-		if (lastTrackID == playlist.Length) {
-			lastTrackID = 0;
-		}
-		
 		//play track, if track not playing
 		if (!audioSource.isPlaying) {	
+			//increment last track at 1
+			lastTrackID ++;
+			
+			//if last track == array length - 1 than replay first track
+			if (lastTrackID == playlist.Length) {
+				lastTrackID = 0;
+			}
+			
 			PlayNewTrack (lastTrackID);	
 		}
 	}

@@ -4,9 +4,6 @@ public class ShopController : MonoBehaviour {
 
 	public static ShopController Instance;
 	
-	/// <summary>
-	/// Not read in the shown code.
-	/// </summary>
 	public bool clearPrefsOnStart;
 
 	public int currency;
@@ -27,6 +24,9 @@ public class ShopController : MonoBehaviour {
 	public AudioSource aSource;
 
 	void Awake () {
+		if (clearPrefsOnStart) {
+			PlayerPrefs.DeleteAll ();
+		}
 		Instance = this;
 		
 		//init currency
