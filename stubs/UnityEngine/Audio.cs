@@ -30,7 +30,7 @@ namespace UnityEngine {
 			if (clip) {
 				playing = true;
 				startTime = Time.unscaledTime;
-				Say (clip);
+				Say (clip, loop);
 			}
 		}
 
@@ -39,12 +39,12 @@ namespace UnityEngine {
 		}
 
 		public void PlayOneShot (AudioClip oneShot) {
-			Say (oneShot);
+			Say (oneShot, false);
 		}
 
-		void Say (AudioClip played) {
+		void Say (AudioClip played, bool looping) {
 			bool muted = mute || AudioListener.volume == 0;
-			Console.WriteLine (gameObject.name + " plays " + played.name + (loop ? " (loop)" : "") + (muted ? " (muted)" : ""));
+			Console.WriteLine (gameObject.name + " plays " + played.name + (looping ? " (loop)" : "") + (muted ? " (muted)" : ""));
 		}
 	}
 
