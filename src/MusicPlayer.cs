@@ -21,12 +21,12 @@ public class MusicPlayer : MonoBehaviour {
 	void Awake () {
 		//Dont destroy
 		if (dontDestroy) {
-			// The first instance is kept; later copies destroy themselves, but nothing here marks
-			// it to survive scene loads.
+			// The first instance survives scene loads and any later copy destroys itself.
 			if (Instance != null) {
 				Destroy (gameObject);
 			} else {
 				Instance = this;
+				DontDestroyOnLoad (this);
 			}
 		} else {
 			Instance = this;
@@ -69,12 +69,12 @@ public class MusicPlayer : MonoBehaviour {
 		if (randomTrackID == lastTrackID) {
 			//if random track and last track equal, return new random track
 			randomTrackID = Random.Range (0, playlist.Length);
-			// Only a repeat draw updates lastTrackID, and the second draw may still match.
-			lastTrackID = randomTrackID;
+			// The second draw may still match.
 		}
 		
 		//play track, if music not playing
 		if (!audioSource.isPlaying) {	
+			lastTrackID = randomTrackID;
 			PlayNewTrack (randomTrackID);	
 		}
 		
