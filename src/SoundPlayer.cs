@@ -35,14 +35,14 @@ public class SoundPlayer : MonoBehaviour {
 	void GetAllSounds () {
 		// Every asset under Resources/Sounds is cast to AudioClip; a non-audio asset there throws
 		// on the cast.
-		Object[] spriteObjects = Resources.LoadAll("Sounds");
-		if (spriteObjects.Length > 0)
+		Object[] soundObjects = Resources.LoadAll("Sounds");
+		if (soundObjects.Length > 0)
 		{
-			foreach (Object spriteObject in spriteObjects)
+			foreach (Object soundObject in soundObjects)
 			{
-				AudioClip sprite = (AudioClip)spriteObject;
+				AudioClip clip = (AudioClip)soundObject;
 				// Clip names are keys, so two clips with the same name throw on Add.
-				sounds.Add(sprite.name, sprite);
+				sounds.Add(clip.name, clip);
 			}
 		} else {
 			Debug.LogWarning ("Can't find sounds in dir _assets/Resources/Sounds_!");
