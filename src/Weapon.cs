@@ -15,13 +15,13 @@ public class Weapon : MonoBehaviour
     /// <summary>
     /// Set in Awake, but only works if Main has already run its own Awake.
     /// </summary>
-    Main gs;
+    Main main;
     public UI2DSprite laserSprite;
 
     // Use this for initialization
     void Awake()
     {
-        gs = Main.Instance;
+        main = Main.Instance;
     }
 
     void Start()
